@@ -96,7 +96,7 @@ namespace Node.AirVision
             }
 
             Node.AirVision.AirVision.AQSXmlService proxy = new AirVision.AQSXmlService();
-            proxy.Url = string.Concat(GetValue(AirVisionURL));
+            proxy.Url = (string.Concat(GetValue(AirVisionURL)).Equals("") ? proxy.Url : string.Concat(GetValue(AirVisionURL)));
 
             // When no URL parameter is given, the proxy falls back to the URL stored in the
             // project settings, and only if that setting is non-empty.
@@ -130,7 +130,9 @@ namespace Node.AirVision
             startTime = DateTime.TryParse(string.Concat(GetValue(StartTime)), out priTime) ? priTime : startTime;
             endTime = DateTime.TryParse(string.Concat(GetValue(EndTime)), out priTime) ? priTime : endTime;
             arg.StartTime = startTime;
+            arg.StartTimeSpecified = true;
             arg.EndTime = endTime;
+            arg.EndTimeSpecified = true;
             #endregion
 
             // An empty or missing schema version is sent as "2.2".

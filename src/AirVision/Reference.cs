@@ -20,6 +20,23 @@ namespace Node.AirVision.AirVision {
         public event GetAQSParametersCompletedEventHandler GetAQSParametersCompleted;
         
         public event GetAQSXmlDataCompletedEventHandler GetAQSXmlDataCompleted;
+        
+        public AQSXmlService() {
+            this.Url = global::Node.AirVision.Properties.Settings.Default.Node_AirVision_AirVision_AQSXmlService;
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://webservices.airvision.nl/GetAQSParameters", RequestNamespace="http://webservices.airvision.nl", ResponseNamespace="http://webservices.airvision.nl", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public AQSParameterInformation[] GetAQSParameters() {
+            object[] results = this.Invoke("GetAQSParameters", new object[0]);
+            return ((AQSParameterInformation[])(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://webservices.airvision.nl/GetAQSXmlData", RequestNamespace="http://webservices.airvision.nl", ResponseNamespace="http://webservices.airvision.nl", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public AQSXmlResultData GetAQSXmlData(AQSWebServiceArgument arg) {
+            object[] results = this.Invoke("GetAQSXmlData", new object[] {
+                        arg});
+            return ((AQSXmlResultData)(results[0]));
+        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -191,6 +208,8 @@ namespace Node.AirVision.AirVision {
         private string aQSXMLSchemaVersionField;
         
         private AQSParameterTag[] tagsField;
+        
+        private bool compressPayloadField;
 
         private bool sendOnlyQADataField;
         public bool SendOnlyQAData
@@ -238,7 +257,6 @@ namespace Node.AirVision.AirVision {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public System.DateTime StartTime {
             get {
                 return this.startTimeField;
@@ -258,7 +276,6 @@ namespace Node.AirVision.AirVision {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public System.DateTime EndTime {
             get {
                 return this.endTimeField;
@@ -294,6 +311,15 @@ namespace Node.AirVision.AirVision {
             }
             set {
                 this.tagsField = value;
+            }
+        }
+        
+        public bool CompressPayload {
+            get {
+                return this.compressPayloadField;
+            }
+            set {
+                this.compressPayloadField = value;
             }
         }
     }
@@ -354,5 +380,45 @@ namespace Node.AirVision.AirVision {
     public delegate void GetAQSParametersCompletedEventHandler(object sender, GetAQSParametersCompletedEventArgs e);
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class GetAQSParametersCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal GetAQSParametersCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public AQSParameterInformation[] Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((AQSParameterInformation[])(this.results[0]));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
     public delegate void GetAQSXmlDataCompletedEventHandler(object sender, GetAQSXmlDataCompletedEventArgs e);
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class GetAQSXmlDataCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal GetAQSXmlDataCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public AQSXmlResultData Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((AQSXmlResultData)(this.results[0]));
+            }
+        }
+    }
 }
