@@ -239,14 +239,13 @@ namespace Node.AirVision
             int picked = 0;
             // The DurationCode value is taken unchanged, without the trimming GetValue applies.
             // When it is missing or not an integer, the duration is 1.
-            durationCode = int.TryParse(DurationCode.ParameterValue + "", out picked) ? picked : durationCode;
+            durationCode = int.TryParse(DurationCode?.ParameterValue + "", out picked) ? picked : durationCode;
             tag.DurationCode = durationCode.ToString();
             return tag;
         }
         /// <summary>
         /// Loads the submission header template from the configuration store. On any failure it
-        /// records "Failed" in the operation log and returns null, which makes the header edits in
-        /// Execute throw.
+        /// records "Failed" in the operation log and throws the failure on to Execute's caller.
         /// </summary>
         XElement GetAQSTemplate(IActionOperationLog operationLog)
         {
@@ -270,6 +269,7 @@ namespace Node.AirVision
                 // This expects OperationLogID to be an integer string; otherwise Int32.Parse
                 // throws from inside the catch.
                 proxy.UpdateOperationLog(Int32.Parse(operationLog.OperationLogID), "Failed", ex.Message, operationLog.OperationName, false);
+                throw;
             }
             return aqsTemplate;
         }

@@ -46,7 +46,7 @@ namespace Node.AirVision.Tests
         XElement Run(params string[] parameters)
         {
             List<IActionParameter> input = new List<IActionParameter>();
-            foreach (string parameter in parameters.Concat(new[] { "AirVisionURL=" + fixture.Url, "DurationCode=1", "StartTime=2026-01-15T00:00:00", "EndTime=2026-01-15T23:00:00", "AuthorName=Jane Doe" }))
+            foreach (string parameter in parameters.Concat(new[] { "AirVisionURL=" + fixture.Url, "StartTime=2026-01-15T00:00:00", "EndTime=2026-01-15T23:00:00", "AuthorName=Jane Doe" }))
             {
                 int split = parameter.IndexOf('=');
                 input.Add(new ActionParameter { ParameterName = parameter.Substring(0, split), ParameterValue = parameter.Substring(split + 1) });
@@ -64,7 +64,7 @@ namespace Node.AirVision.Tests
         [Fact]
         public void ExecuteWrapsTheSelectedValuesOfThePeriodInTheFilledHeader()
         {
-            XElement document = Run("SiteCode=0001|0003", "StartTime=2026-01-15T01:00:00", "EndTime=2026-01-15T02:00:00",
+            XElement document = Run("SiteCode=0001|0003", "DurationCode=1", "StartTime=2026-01-15T01:00:00", "EndTime=2026-01-15T02:00:00",
                 "OrganizationName=Air Agency", "DocumentTitle=AQS data", "AQSUserID=JDOE", "AQSScreeningGroup=Group1",
                 "AQSFinalProcessingStep=Yes", "AQSPayloadTypeProperty=XML", "AQSSchemaVersion=2.2", "PayloadOperation=Insert");
 
@@ -99,9 +99,10 @@ namespace Node.AirVision.Tests
         }
 
         [Fact]
-        public void AnEmptyDurationCodeIsSentAsOne()
+        public void AMissingOrEmptyDurationCodeIsSentAsOne()
         {
             Assert.Equal(3, Values(Run("SiteCode=0001", "DurationCode=")).Count());
+            Assert.Equal(3, Values(Run("SiteCode=0001")).Count());
         }
     }
 }
