@@ -84,13 +84,13 @@ namespace Node.AirVision
             // Each filter is a '|'-separated list, so "A|B" gives ["A","B"]. A missing parameter
             // concatenates to "" and splits to [""], which is what the all-empty test below looks
             // for.
-            string[] agenCode = string.Concat(GetValue(AgencyCode)).Split('|');
-            string[] sitCode = string.Concat(GetValue(SiteCode)).Split('|');
-            string[] parmCode = string.Concat(GetValue(ParameterCode)).Split('|');
+            string[] agencyCodes = string.Concat(GetValue(AgencyCode)).Split('|');
+            string[] siteCodes = string.Concat(GetValue(SiteCode)).Split('|');
+            string[] parameterCodes = string.Concat(GetValue(ParameterCode)).Split('|');
             bool addAll = false;
             // Only when agency, site and parameter lists are all empty is every tag the service
             // reports requested. If any one list has a value, only matching tags are sent.
-            if (agenCode.Length == 1 && agenCode[0].Equals("") && sitCode.Length == 1 && sitCode[0].Equals("") && parmCode.Length == 1 && parmCode[0].Equals(""))
+            if (agencyCodes.Length == 1 && agencyCodes[0].Equals("") && siteCodes.Length == 1 && siteCodes[0].Equals("") && parameterCodes.Length == 1 && parameterCodes[0].Equals(""))
             {
                 addAll = true;
             }
@@ -124,11 +124,11 @@ namespace Node.AirVision
 
             DateTime startTime = DateTime.Now.AddDays(-7);
             DateTime endTime = DateTime.Now;
-            DateTime priTime = DateTime.Now;
+            DateTime parsedTime = DateTime.Now;
             // An unparseable or missing start falls back to seven days before now, and a missing
             // end falls back to now. Both use local time.
-            startTime = DateTime.TryParse(string.Concat(GetValue(StartTime)), out priTime) ? priTime : startTime;
-            endTime = DateTime.TryParse(string.Concat(GetValue(EndTime)), out priTime) ? priTime : endTime;
+            startTime = DateTime.TryParse(string.Concat(GetValue(StartTime)), out parsedTime) ? parsedTime : startTime;
+            endTime = DateTime.TryParse(string.Concat(GetValue(EndTime)), out parsedTime) ? parsedTime : endTime;
             arg.StartTime = startTime;
             arg.StartTimeSpecified = true;
             arg.EndTime = endTime;
@@ -143,7 +143,7 @@ namespace Node.AirVision
             {
                 // A tag is kept when any single code matches (OR, not AND), so agency "06" with
                 // site "0001" takes all tags of agency 06 plus every tag at site 0001.
-                if (agenCode.Contains(par.AgencyCode) || sitCode.Contains(par.SiteCode) || parmCode.Contains(par.ParameterCode))
+                if (agencyCodes.Contains(par.AgencyCode) || siteCodes.Contains(par.SiteCode) || parameterCodes.Contains(par.ParameterCode))
                 {
                     finalTags.Add(AddAQSParameterTag(par));
                 }
@@ -236,10 +236,10 @@ namespace Node.AirVision
             tag.SiteCode = parmInfo.SiteCode;
 
             int durationCode = 1;
-            int picked = 0;
+            int parsedCode = 0;
             // The DurationCode value is taken unchanged, without the trimming GetValue applies.
             // When it is missing or not an integer, the duration is 1.
-            durationCode = int.TryParse(DurationCode?.ParameterValue + "", out picked) ? picked : durationCode;
+            durationCode = int.TryParse(DurationCode?.ParameterValue + "", out parsedCode) ? parsedCode : durationCode;
             tag.DurationCode = durationCode.ToString();
             return tag;
         }
@@ -265,10 +265,10 @@ namespace Node.AirVision
             }
             catch (Exception ex)
             {
-                Logging proxy = new Logging();
+                Logging logging = new Logging();
                 // This expects OperationLogID to be an integer string; otherwise Int32.Parse
                 // throws from inside the catch.
-                proxy.UpdateOperationLog(Int32.Parse(operationLog.OperationLogID), "Failed", ex.Message, operationLog.OperationName, false);
+                logging.UpdateOperationLog(Int32.Parse(operationLog.OperationLogID), "Failed", ex.Message, operationLog.OperationName, false);
                 throw;
             }
             return aqsTemplate;
