@@ -95,7 +95,7 @@ namespace Node.AirVision
                 addAll = true;
             }
 
-            Node.AirVision.AirVision.AQSXmlService proxy = new AirVision.AQSXmlService();
+            AQSXmlService proxy = new AQSXmlService();
             proxy.Url = (string.Concat(GetValue(AirVisionURL)).Equals("") ? proxy.Url : string.Concat(GetValue(AirVisionURL)));
 
             // When no URL parameter is given, the proxy falls back to the URL stored in the
@@ -124,7 +124,7 @@ namespace Node.AirVision
 
             DateTime startTime = DateTime.Now.AddDays(-7);
             DateTime endTime = DateTime.Now;
-            DateTime parsedTime = DateTime.Now;
+            DateTime parsedTime;
             // An unparseable or missing start falls back to seven days before now, and a missing
             // end falls back to now. Both use local time.
             startTime = DateTime.TryParse(string.Concat(GetValue(StartTime)), out parsedTime) ? parsedTime : startTime;
@@ -213,7 +213,7 @@ namespace Node.AirVision
                 }
                 else
                 {
-                    Node.Lib.Utility.WinZip utility = new Node.Lib.Utility.WinZip();
+                    WinZip utility = new WinZip();
 
                     // The zipped document is unpacked and parsed, then appended inside the
                     // header's Payload element, so it must be a single well-formed XML element.
@@ -236,7 +236,7 @@ namespace Node.AirVision
             tag.SiteCode = parmInfo.SiteCode;
 
             int durationCode = 1;
-            int parsedCode = 0;
+            int parsedCode;
             // The DurationCode value is taken unchanged, without the trimming GetValue applies.
             // When it is missing or not an integer, the duration is 1.
             durationCode = int.TryParse(DurationCode?.ParameterValue + "", out parsedCode) ? parsedCode : durationCode;
